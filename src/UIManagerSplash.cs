@@ -39,6 +39,7 @@ public class UIManagerSplash : MonoBehaviour
 
     public RawImage claimDetectionRawImage, SoundImage, VaibrateImage, DollarImage;
     public Texture SoundOnTexture, SoundOffTexture, VaibrateOnTexture, VaibrateOffTexture, DollarOnTexture, DollarOffTexture;
+    public string worldClockURL;
     void Start()
     {
         // Instance is set in Start, not Awake. SplashPanel.Start reads it, so it depends on this
@@ -61,6 +62,7 @@ public class UIManagerSplash : MonoBehaviour
             getComboCarPanel.gameObject.SetActive(false);
             bombShopPanel.gameObject.SetActive(false);
             Invoke("RateUsInvoker", 1.5f);
+            StartCoroutine("DailyBonusCheck");
         }
         else
         {
@@ -133,6 +135,27 @@ public class UIManagerSplash : MonoBehaviour
             rateUsPanel.gameObject.SetActive(true);
             RateUsAnimation.Play("ChallengeIN");
         }
+    }
+    /// <summary>
+    /// Opens the daily bonus panel on today's slot when the world clock says it is Monday to Friday
+    /// and that day has not been rewarded yet. No reply, or a weekend, shows nothing.
+    /// </summary>
+    IEnumerator DailyBonusCheck()
+    {
+        WWW www = new WWW(worldClockURL);
+        yield return www;
+        if (www.error != null)
+            yield break;
+        WorldClock clock = JsonUtility.FromJson<WorldClock>(www.text);
+        // File time counts 100 ns ticks, so this is the day's number.
+        int today = (int)(clock.currentFileTime / 864000000000L);
+        if (clock.dayOfTheWeek == "Saturday" || clock.dayOfTheWeek == "Sunday" || PlayerPrefs.GetInt("DailyBonusDay") == today)
+            yield break;
+        dailyRewardPanel.gameObject.SetActive(true);
+        dailyRewardAnimation.Play("ChallengeIN");
+        yield return new WaitWhile(() => DailyBonusPanel.Instance == null);
+        dailyRewardPanel.SendMessage(clock.dayOfTheWeek + "Call");
+        PlayerPrefs.SetInt("DailyBonusDay", today);
     }
     public void btSoundPlay()
     {
