@@ -193,6 +193,18 @@ public class PanelTests
     }
 
     [Fact]
+    public void NoReplyFromTheWorldClockOpensNoDailyBonus()
+    {
+        Game.Start();
+        Game.today = new DateTime(2026, 12, 16, 8, 0, 0);
+        Game.UI.worldClockURL = "http://localhost:1/";
+        Game.UI.StartCoroutine("DailyBonusCheck");
+        Engine.Run(1);
+        Assert.False(Game.Shown(Game.UI.dailyRewardPanel));
+        Assert.Equal(0, PlayerPrefs.GetInt("DailyBonusDay"));
+    }
+
+    [Fact]
     public void AFirstStartMakesTheDatabaseAndLaterStartsKeepWhatWasSaved()
     {
         Game.Start();
