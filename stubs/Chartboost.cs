@@ -5,7 +5,7 @@ using UnityEngine;
 
 namespace ChartboostSDK
 {
-    public enum CBImpressionError { Internal, NoAdFound }
+    public enum CBImpressionError { NoAdFound }
 
     public class CBLocation
     {

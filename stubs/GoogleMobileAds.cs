@@ -39,7 +39,7 @@ namespace GoogleMobileAds.Common
 namespace GoogleMobileAds.Api
 {
     public enum AdPosition { Top, Bottom }
-    public enum Gender { Unknown, Male, Female }
+    public enum Gender { Male }
 
     public class AdSize
     {
