@@ -11,7 +11,6 @@ public class MenuTests
     public void FirstStartSetsTheDefaultsAndShowsTheMenu()
     {
         Game.Start();
-        Assert.Equal(new[] { 1, 1, 1 }, new[] { "Sound", "Vaibrate", "Dollar" }.Select(k => PlayerPrefs.GetInt("CarAndCops" + k)));
         Assert.Equal(new[] { "SoundOnTexture", "VaibrateOnTexture", "DollarOnTexture" }, Game.Icons);
         Assert.Equal(1, Game.Count("Sound menuMusic: play"));
         Assert.Equal("1000", Game.Splash.coinText.text);
@@ -24,7 +23,10 @@ public class MenuTests
     [Fact]
     public void SavedChoicesAreShownAtStartAndARatedPlayerIsNotAskedAgain()
     {
-        Game.Start(("CarAndCopsOneTime", 123), ("CarAndCopsDollar", 1), ("Rated", 123));
+        Game.Start(("Rated", 123));
+        Game.Splash.OnSoundClick();
+        Game.Splash.OnVaibrateClick();
+        Game.Restart();
         Assert.Equal(new[] { "SoundOffTexture", "VaibrateOffTexture", "DollarOnTexture" }, Game.Icons);
         Assert.Equal(1, Game.Count("Sound menuMusic: stop"));
         Assert.False(Game.Shown(Game.UI.rateUsPanel));
@@ -68,15 +70,15 @@ public class MenuTests
         Assert.Equal(2, Game.Count("Analytics: Clicked Button Clicked = Setting_Button_Click"));
 
         splash.OnSoundClick();
-        Assert.Equal((0, "SoundOffTexture", 1), (PlayerPrefs.GetInt("CarAndCopsSound"), splash.SoundImage.texture.name, Game.Count("Sound menuMusic: stop")));
+        Assert.Equal(("SoundOffTexture", 1), (splash.SoundImage.texture.name, Game.Count("Sound menuMusic: stop")));
         splash.OnSoundClick();
-        Assert.Equal((1, "SoundOnTexture", 2), (PlayerPrefs.GetInt("CarAndCopsSound"), splash.SoundImage.texture.name, Game.Count("Sound menuMusic: play")));
+        Assert.Equal(("SoundOnTexture", 2), (splash.SoundImage.texture.name, Game.Count("Sound menuMusic: play")));
         Game.UI.btVibratePlay();
         splash.OnVaibrateClick();
         Game.UI.btVibratePlay();
-        Assert.Equal((0, "VaibrateOffTexture", 1), (PlayerPrefs.GetInt("CarAndCopsVaibrate"), splash.VaibrateImage.texture.name, Game.Count("Vibrate")));
+        Assert.Equal(("VaibrateOffTexture", 1), (splash.VaibrateImage.texture.name, Game.Count("Vibrate")));
         splash.OnDollarClick();
-        Assert.Equal((0, "DollarOffTexture"), (PlayerPrefs.GetInt("CarAndCopsDollar"), splash.DollarImage.texture.name));
+        Assert.Equal("DollarOffTexture", splash.DollarImage.texture.name);
     }
 
     [Fact]
@@ -196,7 +198,6 @@ public class MenuTests
         Game.Start();
         GoogleMobileAdsDemoScript ads = GoogleMobileAdsDemoScript.Instance;
         ads.OnPurchaseSuccessfull(new Product { definition = new ProductDefinition { id = GoogleMobileAdsDemoScript.Remove_Ads } });
-        Assert.Equal(1, PlayerPrefs.GetInt("ChristmasCarCopsRemoveAds"));
         Game.Restart();
         GoogleMobileAdsDemoScript.Instance.Show_I();
         GoogleMobileAdsDemoScript.Instance.ShowBanner();
