@@ -113,6 +113,8 @@
 			UpdateSQLData.Instance.T_Missile = UpdateSQLData.Instance.T_Missile + 5; 
 			UpdateSQLData.Instance.UpdateGeneralInfoSplash ();	
 		}
+		// Paid once: a second click while the panel closes grants nothing.
+		todayReward = 0;
 		// Refreshed on every day, including bomb and missile days when the coin total is
 		// unchanged.
 		UIManagerSplash.Instance.splashPanel.coinText.text = UpdateSQLData.Instance.T_Coin.ToString ();

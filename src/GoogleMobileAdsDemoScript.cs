@@ -629,7 +629,7 @@ public class GoogleMobileAdsDemoScript : MonoBehaviour {
     }
     IEnumerator checkInternetConnectionChart()
     {
-        WWW www = new WWW("http://google.com");
+        using WWW www = new WWW("http://google.com");
         yield return www;
         if (www.error != null)
         {
@@ -646,7 +646,7 @@ public class GoogleMobileAdsDemoScript : MonoBehaviour {
     }
     IEnumerator checkInternetConnectionChartVideo()
     {
-        WWW www = new WWW("http://google.com");
+        using WWW www = new WWW("http://google.com");
         yield return www;
         if (www.error != null)
         {

@@ -142,7 +142,7 @@ public class UIManagerSplash : MonoBehaviour
     /// </summary>
     IEnumerator DailyBonusCheck()
     {
-        WWW www = new WWW(worldClockURL);
+        using WWW www = new WWW(worldClockURL);
         yield return www;
         if (www.error != null)
             yield break;

@@ -74,7 +74,7 @@ namespace UnityEngine
         public static Object Load(string path) => assets.TryGetValue(path, out Object o) ? o : null;
     }
 
-    public class WWW : CustomYieldInstruction
+    public class WWW : CustomYieldInstruction, IDisposable
     {
         static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
         public string text, error;
@@ -87,6 +87,9 @@ namespace UnityEngine
         }
 
         public override bool keepWaiting => false;
+
+        /// <summary>The reply is read whole when the object is made, so nothing is left open.</summary>
+        public void Dispose() { }
     }
 
     public static class JsonUtility

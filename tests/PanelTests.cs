@@ -179,6 +179,7 @@ public class PanelTests
         Assert.True(Game.Shown(daily));
         Assert.False(Game.Shown(Game.UI.rateUsPanel));
         Assert.Equal(("blueBG", "orangeBG"), (daily.BG3.texture.name, daily.BG2.texture.name));
+        daily.OnCalimClick();
         Game.Open(daily.OnCalimClick);
         Assert.Equal((1200, "1200"), (Game.SavedCoins, Game.Splash.coinText.text));
         Assert.False(Game.Shown(daily));
