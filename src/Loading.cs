@@ -19,7 +19,7 @@ public class Loading : MonoBehaviour {
 		}
 	}
 	IEnumerator LoadingTextAnim(){
-		loadingText.text =  loadingText.text = "LOADING";
+		loadingText.text = "LOADING";
 		for (int i = 0; i < 3; i++) {
 			loadingText.text +=  ".";
 			yield return  new WaitForSeconds (0.5f);

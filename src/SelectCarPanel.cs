@@ -33,9 +33,6 @@ public class SelectCarPanel : MonoBehaviour
 
 	private Vector3 vec;
 
-    private double moneX;
-    private float moneY;
-
     private int randomC;
 
     /// <summary>
@@ -112,13 +109,10 @@ public class SelectCarPanel : MonoBehaviour
 			// Eases the scrollbar toward the target each frame; WaitForSeconds(0) still waits one
 			// frame.
 			scrollRect.horizontalScrollbar.value = Mathf.Lerp(scrollRect.horizontalScrollbar.value, newValue[randomC], Time.deltaTime * Speed);
-            moneX = scrollRect.horizontalScrollbar.value;
             // Rounding to 2 decimals lets the eased value meet the target exactly, e.g. 0.4996
             // becomes 0.5; a target with more decimals is never matched and the loop keeps
             // running.
-            moneX = System.Math.Round(moneX, 2);
-            moneY = (float)moneX;
-            if (moneY == newValue[randomC])
+            if ((float)System.Math.Round(scrollRect.horizontalScrollbar.value, 2) == newValue[randomC])
             {
                 StopCoroutine("randomCorutains");
             }
