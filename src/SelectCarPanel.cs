@@ -33,7 +33,7 @@ public class SelectCarPanel : MonoBehaviour
 
 	private Vector3 vec;
 
-    private int randomC;
+    private int targetCar;
 
     /// <summary>
     /// Scrollbar targets in 0..1, indexed by 0-based car position; needs at least car.Length
@@ -44,9 +44,9 @@ public class SelectCarPanel : MonoBehaviour
 	{
         coinText.text = UpdateSQLData.Instance.T_Coin.ToString();
         rewardButton.interactable = true;
-        // Starts the scroll toward newValue[randomC]; on first enable this runs before Start, so
-        // randomC is still 0.
-        StartCoroutine("randomCorutains");
+        // Starts the scroll toward newValue[targetCar]; on first enable this runs before Start, so
+        // targetCar is still 0.
+        StartCoroutine("ScrollToTargetCar");
     }
 	// Use this for initialization
 	void Start () 
@@ -93,14 +93,14 @@ public class SelectCarPanel : MonoBehaviour
 					SelectedText[i].color=new Color32(254,213,13,255);
 					InnerDark[i].gameObject.SetActive(false);
 					InnerLight[i].gameObject.SetActive(true);
-                    randomC = i;
-                    // Restarts the scroll now that randomC points at the equipped car.
-                    StartCoroutine("randomCorutains");
+                    targetCar = i;
+                    // Restarts the scroll now that targetCar points at the equipped car.
+                    StartCoroutine("ScrollToTargetCar");
 				}
 			}
 		}
 	}
-	IEnumerator randomCorutains()
+	IEnumerator ScrollToTargetCar()
 	{
 		yield return new WaitForSeconds(0);
 		while(true)
@@ -108,13 +108,13 @@ public class SelectCarPanel : MonoBehaviour
 			yield return new WaitForSeconds(0);
 			// Eases the scrollbar toward the target each frame; WaitForSeconds(0) still waits one
 			// frame.
-			scrollRect.horizontalScrollbar.value = Mathf.Lerp(scrollRect.horizontalScrollbar.value, newValue[randomC], Time.deltaTime * Speed);
+			scrollRect.horizontalScrollbar.value = Mathf.Lerp(scrollRect.horizontalScrollbar.value, newValue[targetCar], Time.deltaTime * Speed);
             // Rounding to 2 decimals lets the eased value meet the target exactly, e.g. 0.4996
             // becomes 0.5; a target with more decimals is never matched and the loop keeps
             // running.
-            if ((float)System.Math.Round(scrollRect.horizontalScrollbar.value, 2) == newValue[randomC])
+            if ((float)System.Math.Round(scrollRect.horizontalScrollbar.value, 2) == newValue[targetCar])
             {
-                StopCoroutine("randomCorutains");
+                StopCoroutine("ScrollToTargetCar");
             }
         }
 	}
@@ -173,25 +173,25 @@ public class SelectCarPanel : MonoBehaviour
     }
 
 	//NOTE: when player click on any V.I.P buy or select button this function worked...
-	public void OnCarBuyAndSelectClick(int i)
+	public void OnCarBuyAndSelectClick(int carNumber)
 	{
         GoogleMobileAdsDemoScript.Instance.LogEvent("Clicked", "Button Clicked", "CarBuySelect_Button_Click", 1);
         UIManagerSplash.Instance.btSoundPlay();
-		if(int.Parse(ExistingDBScript.Instance.Get_Car_Info(4, (i)))!=1)
+		if(int.Parse(ExistingDBScript.Instance.Get_Car_Info(4, carNumber))!=1)
 		{
-			if(UpdateSQLData.Instance.T_Coin >= int.Parse(ExistingDBScript.Instance.Get_Car_Info(3, (i))))
+			if(UpdateSQLData.Instance.T_Coin >= int.Parse(ExistingDBScript.Instance.Get_Car_Info(3, carNumber)))
 			{
 				// Coins are deducted and saved before the car is marked owned, so the shown total
 				// matches the stored one.
-				UpdateSQLData.Instance.T_Coin-=int.Parse(ExistingDBScript.Instance.Get_Car_Info(3, (i)));
+				UpdateSQLData.Instance.T_Coin-=int.Parse(ExistingDBScript.Instance.Get_Car_Info(3, carNumber));
 				UpdateSQLData.Instance.UpdateGeneralInfoSplash();
 				coinText.text=UpdateSQLData.Instance.T_Coin.ToString();
 
-				ExistingDBScript.Instance.Update_Car_Info((i), "Car_"+i, 0, 0, 1);
+				ExistingDBScript.Instance.Update_Car_Info(carNumber, "Car_"+carNumber, 0, 0, 1);
 				// Removes by value, since the list holds car numbers rather than positions.
-				randomCar.Remove(i);
+				randomCar.Remove(carNumber);
 
-				ExistingDBScript.Instance.Update_Playarea_Info(1, i, UpdateSQLData.Instance.playareaMagnet, UpdateSQLData.Instance.playareaBomb, 
+				ExistingDBScript.Instance.Update_Playarea_Info(1, carNumber, UpdateSQLData.Instance.playareaMagnet, UpdateSQLData.Instance.playareaBomb, 
 					UpdateSQLData.Instance.playareaMissile, UpdateSQLData.Instance.playareaMaelstrom, UpdateSQLData.Instance.playareaMagnetTime, 
 					UpdateSQLData.Instance.playareaMaelstromTime, UpdateSQLData.Instance.playareaCoinspeed);
 				
@@ -205,7 +205,7 @@ public class SelectCarPanel : MonoBehaviour
 		}
 		else 
 		{
-			ExistingDBScript.Instance.Update_Playarea_Info(1, i, UpdateSQLData.Instance.playareaMagnet, UpdateSQLData.Instance.playareaBomb, 
+			ExistingDBScript.Instance.Update_Playarea_Info(1, carNumber, UpdateSQLData.Instance.playareaMagnet, UpdateSQLData.Instance.playareaBomb, 
 				UpdateSQLData.Instance.playareaMissile, UpdateSQLData.Instance.playareaMaelstrom, UpdateSQLData.Instance.playareaMagnetTime, 
 				UpdateSQLData.Instance.playareaMaelstromTime, UpdateSQLData.Instance.playareaCoinspeed);
 			
@@ -235,11 +235,11 @@ public class SelectCarPanel : MonoBehaviour
 					UpdateSQLData.Instance.playareaMaelstromTime, UpdateSQLData.Instance.playareaCoinspeed);
 				
 				SelectAndPriceIsActive();
-                // The car number and index are read before Remove, which shifts the list; randomC
+                // The car number and index are read before Remove, which shifts the list; targetCar
                 // converts the 1-based number to the 0-based scroll index.
-                randomC = randomCar[randomValue] - 1;
+                targetCar = randomCar[randomValue] - 1;
                 randomCar.Remove(randomCar[randomValue]);
-                StartCoroutine("randomCorutains");
+                StartCoroutine("ScrollToTargetCar");
 			}
 			else
 			{
