@@ -26,70 +26,70 @@ public class CForce : MonoBehaviour {
 		while (true) {
 
 
-			// The integer overload excludes the max, so temp is 1 to 16.
-			int temp = Random.Range (1, 17);
+			// The integer overload excludes the max, so push is 1 to 16.
+			int push = Random.Range (1, 17);
 
 
 
 				// Cases 1-8 push in world space only; 9-16 add the same vector as relative force,
 				// which turns with the body.
-				if (temp == 1) {
+				if (push == 1) {
 					c2d.force = new Vector2 (-speed, 0);
 					c2d.relativeForce = new Vector2 (0, 0);
 
-				} else if (temp == 2) {
+				} else if (push == 2) {
 					c2d.force = new Vector2 (speed, 0);
 					c2d.relativeForce = new Vector2 (0, 0);
 
-				} else if (temp == 3) {
+				} else if (push == 3) {
 					c2d.force = new Vector2 (0, -speed);
 					c2d.relativeForce = new Vector2 (0, 0);
 
-				} else if (temp == 4) {
+				} else if (push == 4) {
 					c2d.force = new Vector2 (0, speed);
 					c2d.relativeForce = new Vector2 (0, 0);
 
-				} else if (temp == 5) {
+				} else if (push == 5) {
 					c2d.force = new Vector2 (-speed, -speed);
 					c2d.relativeForce = new Vector2 (0, 0);
 
-				} else if (temp == 6) {
+				} else if (push == 6) {
 					c2d.force = new Vector2 (speed, speed);
 					c2d.relativeForce = new Vector2 (0, 0);
 
-				} else if (temp == 7) {
+				} else if (push == 7) {
 					c2d.force = new Vector2 (speed, -speed);
 					c2d.relativeForce = new Vector2 (0, 0);
 
-				} else if (temp == 8) {
+				} else if (push == 8) {
 					c2d.force = new Vector2 (-speed, speed);
 					c2d.relativeForce = new Vector2 (0, 0);
 
-				} else if (temp == 9) {
+				} else if (push == 9) {
 					c2d.force = new Vector2 (-speed, 0);
 					c2d.relativeForce = new Vector2 (-speed, 0);
 
-				} else if (temp == 10) {
+				} else if (push == 10) {
 					c2d.force = new Vector2 (speed, 0);
 					c2d.relativeForce = new Vector2 (speed, 0);
 
-				} else if (temp == 11) {
+				} else if (push == 11) {
 					c2d.force = new Vector2 (0, -speed);
 					c2d.relativeForce = new Vector2 (0, -speed);
 
-				} else if (temp == 12) {
+				} else if (push == 12) {
 					c2d.force = new Vector2 (0, speed);
 					c2d.relativeForce = new Vector2 (0, speed);
 
-				} else if (temp == 13) {
+				} else if (push == 13) {
 					c2d.force = new Vector2 (-speed, -speed);
 					c2d.relativeForce = new Vector2 (-speed, -speed);
 
-				} else if (temp == 14) {
+				} else if (push == 14) {
 					c2d.force = new Vector2 (speed, speed);
 					c2d.relativeForce = new Vector2 (speed, speed);
 
-				} else if (temp == 15) {
+				} else if (push == 15) {
 					c2d.force = new Vector2 (speed, -speed);
 					c2d.relativeForce = new Vector2 (speed, -speed);
 

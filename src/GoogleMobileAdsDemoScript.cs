@@ -211,9 +211,9 @@ public class GoogleMobileAdsDemoScript : MonoBehaviour {
     }
     void ShowInter()
     {
-        StartCoroutine(addIntertioal());
+        StartCoroutine(addInterstitial());
     }
-    IEnumerator addIntertioal()
+    IEnumerator addInterstitial()
     {
         yield return new WaitForSeconds(0.1f);
         if (counter == 0)

@@ -117,14 +117,14 @@ public class SplashPanel : MonoBehaviour
             UIManagerSplash.Instance.splashAnimation["SettingClose"].time = UIManagerSplash.Instance.splashAnimation["SettingClose"].length;
             UIManagerSplash.Instance.splashAnimation.Play("SettingClose");
             IsSettingClose = true;
-            StartCoroutine(firstSettingClose("SplashOUT", "TruckSelectInPlay"));
+            StartCoroutine(firstSettingClose("SplashOUT", "ChallengeInPlay"));
         }
         else
         {
             GoogleMobileAdsDemoScript.Instance.LogEvent("Clicked", "Button Clicked", "Challenge_Button_Click", 1);
             UIManagerSplash.Instance.btSoundPlay();
             UIManagerSplash.Instance.splashAnimation.Play("SplashOUT");
-            StartCoroutine("TruckSelectInPlay");
+            StartCoroutine("ChallengeInPlay");
         }
         // Logged on both paths, including when the settings menu must close first.
         GoogleMobileAdsDemoScript.Instance.LogEvent("Splash", "Clicked", "Drive", 1);
@@ -206,7 +206,7 @@ public class SplashPanel : MonoBehaviour
         }
     }
 
-    IEnumerator firstSettingClose(string s1, string s2)
+    IEnumerator firstSettingClose(string outClip, string nextCoroutine)
     {
         // Waits for the reversed close animation to finish so the settings menu is hidden only
         // after it has visibly shrunk. Only then does the outgoing splash animation start and the
@@ -216,8 +216,8 @@ public class SplashPanel : MonoBehaviour
         // Logs the share-button event whichever screen was chosen.
         GoogleMobileAdsDemoScript.Instance.LogEvent("Clicked", "Button Clicked", "Share_Button_Click", 1);
         UIManagerSplash.Instance.btSoundPlay();
-        UIManagerSplash.Instance.splashAnimation.Play(s1);
-        StartCoroutine(s2);
+        UIManagerSplash.Instance.splashAnimation.Play(outClip);
+        StartCoroutine(nextCoroutine);
     }
     IEnumerator adCall()
     {
@@ -235,7 +235,7 @@ public class SplashPanel : MonoBehaviour
     /// target panel. The panels are started by name, so renaming one breaks its StartCoroutine
     /// string.
     /// </summary>
-    IEnumerator TruckSelectInPlay()
+    IEnumerator ChallengeInPlay()
     {
         yield return new WaitWhile(() => UIManagerSplash.Instance.splashAnimation.IsPlaying("SplashOUT"));
         UIManagerSplash.Instance.splashPanel.gameObject.SetActive(false);
