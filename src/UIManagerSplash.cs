@@ -148,7 +148,7 @@ public class UIManagerSplash : MonoBehaviour
             yield break;
         WorldClock clock = JsonUtility.FromJson<WorldClock>(www.text);
         // File time counts 100 ns ticks, so this is the day's number.
-        int today = (int)(clock.currentFileTime / 864000000000L);
+        int today = (int)(clock.currentFileTime / System.TimeSpan.TicksPerDay);
         if (clock.dayOfTheWeek == "Saturday" || clock.dayOfTheWeek == "Sunday" || PlayerPrefs.GetInt("DailyBonusDay") == today)
             yield break;
         dailyRewardPanel.gameObject.SetActive(true);
